@@ -19,6 +19,7 @@ public class ai_sys : MonoBehaviour {
 	public float ai_level;
 
 	public virtual void Start() {
+		Main();
 		attacked = false;
 		plane_sys = (plane_sys)gameObject.GetComponent("plane_sys");
 		enemytag = "Player";

@@ -1,0 +1,4 @@
+using UnityEngine;
+public class loading : MonoBehaviour {
+	public static bool acefight;
+}
