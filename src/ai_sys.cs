@@ -45,17 +45,17 @@ public class ai_sys : MonoBehaviour {
 		}
 		enemy = null;
 		enemy_bad = null;
-		foreach(GameObject ua in enemy_all) {
-			if (ua) {
-				now_dis = Vector3.Distance(transform.position, ua.transform.position);
-				if (check_aim(0.1f, ua)) {
+		foreach(GameObject foe in enemy_all) {
+			if (foe) {
+				now_dis = Vector3.Distance(transform.position, foe.transform.position);
+				if (check_aim(0.1f, foe)) {
 					if (enemy_dis > now_dis) {
 						enemy_dis = now_dis;
-						enemy = ua;
+						enemy = foe;
 					}
 				} else if (enemy_dis > now_dis) {
 					enemy_bad_dis = now_dis;
-					enemy_bad = ua;
+					enemy_bad = foe;
 				}
 			}
 		}
@@ -159,14 +159,14 @@ public class ai_sys : MonoBehaviour {
 	}
 
 	public virtual void attack() {
-		foreach(GameObject ua in enemy_all) {
-			if ((action != 4) && ua) {
-				if (check_aim(0.95f, ua) && plane_sys.sniper_sys && (Random.value > 0.99f - (ai_level / 15.4f))) {
+		foreach(GameObject foe in enemy_all) {
+			if ((action != 4) && foe) {
+				if (check_aim(0.95f, foe) && plane_sys.sniper_sys && (Random.value > 0.99f - (ai_level / 15.4f))) {
 					plane_sys.sniper_fire();
 					if (enemy && (enemy_dis < 80)) {
 						plane_sys.shootgun_fire();
 					}
-				} else if (check_aim(0.9f, ua)) {
+				} else if (check_aim(0.9f, foe)) {
 					if (enemy && (enemy_dis < 80)) {
 						plane_sys.shootgun_fire();
 					}
