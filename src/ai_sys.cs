@@ -97,8 +97,7 @@ public class ai_sys : MonoBehaviour {
 
 	public virtual void no_crash() {
 		if (action != 4) {
-			RaycastHit hit;
-			Physics.Raycast(transform.position, transform.forward, out hit, 500);
+			Physics.Raycast(transform.position, transform.forward, out RaycastHit hit, 500);
 			if (hit.collider && (hit.collider.tag == "ground") && (hit.distance < 25)) {
 				go_higher();
 				action = 2;
@@ -198,8 +197,8 @@ public class ai_sys : MonoBehaviour {
 	}
 
 	public virtual void Main() {
-		InvokeRepeating("find_near_enemy", 1, 0.3f + (Random.value));
-		InvokeRepeating("ai", 1, 0.3f + (Random.value * 0.5f));
-		InvokeRepeating("attack", 5, 0.2f + (Random.value * 0.3f));
+		InvokeRepeating("find_near_enemy", 1, 0.3f + Random.value);
+		InvokeRepeating("ai", 1, 0.3f + Random.value * 0.5f);
+		InvokeRepeating("attack", 5, 0.2f + Random.value * 0.3f);
 	}
 }

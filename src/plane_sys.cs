@@ -30,8 +30,7 @@ public class plane_sys : MonoBehaviour {
 		fire(80, 10);
 	}
 	public virtual void fire(float range, float damage) {
-		RaycastHit hit;
-		var target = Physics.Raycast(transform.position, transform.forward, out hit, range) ? (plane_sys)hit.collider.gameObject.GetComponent("plane_sys") : null;
+		var target = Physics.Raycast(transform.position, transform.forward, out RaycastHit hit, range) ? (plane_sys)hit.collider.gameObject.GetComponent("plane_sys") : null;
 		if (target) {
 			target.hp -= damage;
 		}
