@@ -70,15 +70,13 @@ public class ai_sys : MonoBehaviour {
 			if (enemy_dis > 100) {
 				trackspeed = Random.value * 2.5f + 1;
 				action = 1;
-			} else if ((enemy_dis <= 50) || (enemy_dis > 100)) {
-				if (enemy_dis <= 50) {
-					if (Random.value > 0.9f * ((ai_level + 3) / 8.1f)) {
-						rot();
-						action = 0;
-					} else {
-						trackspeed = Random.value * 2 * ((ai_level + 3) / 8.1f) + 2;
-						action = 1;
-					}
+			} else if (enemy_dis <= 50) {
+				if (Random.value > 0.9f * ((ai_level + 3) / 8.1f)) {
+					rot();
+					action = 0;
+				} else {
+					trackspeed = Random.value * 2 * ((ai_level + 3) / 8.1f) + 2;
+					action = 1;
 				}
 			} else if (Random.value > 0.7f * ((ai_level + 3) / 8.1f)) {
 				rot();
